@@ -173,7 +173,7 @@ public static class Scenes
 
 		GameObject before = Make("BeforeStartWindow");
 		game.ButtonSTART_RACE = Button("ButtonSTART_RACE", before, "gotUIButtonClick");
-		Button("ButtonPLAY_BEST_PLAYER", before, "gotUIButtonClick");
+		Button("ButtonPLAY_BEST_PLAYER", null, "gotUIButtonClick");
 		game.LabelLEVEL_INFO = Label("LabelLEVEL_INFO", before);
 		Label("LabelPLEASE_WAIT", null, "Please wait...");
 		GameObject during = game.DuringGameWindow = Make("DuringGameWindow");

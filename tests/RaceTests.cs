@@ -107,6 +107,19 @@ public class RaceTests : GameTest
 	}
 
 	[Fact]
+	public void SlowerRaceIsNotStoredAndStopsTheWait()
+	{
+		ToCourse("BUTTON_LEVEL_1_DESERT_2D", 3);
+		Ride(3, 12);
+		string best = server.Table("level_1_3_2d")[0]["score"];
+		ToCourse("BUTTON_LEVEL_1_DESERT_2D", 3);
+		Ride(3, 15);
+		Assert.Single(server.Table("level_1_3_2d"));
+		Assert.Equal(best, server.Table("level_1_3_2d")[0]["score"]);
+		Assert.False(Shown("LabelPLEASE_WAIT"));
+	}
+
+	[Fact]
 	public void PauseStopsTheTimerAndMenuButtonAndEscapeLeave()
 	{
 		ToCourse("BUTTON_LEVEL_1_DESERT_2D", 3);
@@ -163,7 +176,10 @@ public class RaceTests : GameTest
 	{
 		server.Table("level_1_3").Add(new Dictionary<string, string> { { "nickname", "Bob" }, { "unique_id", "bob-id" }, { "score", "20" } });
 		ToCourse("BUTTON_LEVEL_1_DESERT", 3);
-		Do("wait 6");
+		Do("wait 4");
+		Assert.True(Shown("LabelPLEASE_WAIT"));
+		Assert.False(Shown("ButtonSTART_RACE"));
+		Do("wait 2");
 		Assert.Empty(server.Table("level_1_3"));
 		Assert.True(Shown("ButtonSTART_RACE"));
 		Assert.False(Shown("ButtonPLAY_BEST_PLAYER"));

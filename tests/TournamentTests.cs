@@ -47,6 +47,7 @@ public class TournamentTests : GameTest
 	{
 		server.Table("torneo_b_races").Add(Row("racecode", "B1", "unique_id_2", "me"));
 		server.Table("torneo_b_races").Add(Row("racecode", "B2", "unique_id_1", "me"));
+		server.Table("torneo_b_races").Add(Row("racecode", "B3", "unique_id_1", "me"));
 		for (int i = 0; i < 4; i++) server.Table("torneo_quarter_players").Add(Row("unique_id", "q" + i, "completed", "1"));
 		Play("B", "B1", "2");
 		Dictionary<string, string> me = server.Table("torneo_b_players")[0];

@@ -52,8 +52,8 @@ public static class Program
 			break;
 		case "send":
 			// A scene-wired widget tells the scene's receiver: its text, or itself.
-			Active(w[1]);
-			object value = w.Length > 3 ? (object)w[3] : GameObject.Find(w[1]);
+			GameObject widget = Active(w[1]);
+			object value = w.Length > 3 ? (object)w[3] : widget;
 			GameObject.FindGameObjectWithTag("GameController").SendMessage(w[2], value, SendMessageOptions.DontRequireReceiver);
 			Host.Step();
 			break;

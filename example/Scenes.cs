@@ -149,7 +149,7 @@ public static class Scenes
 		for (int i = 1; i < 23; i++) {
 			game.myCreateObstacleList[i] = Make("createSlot_" + i, z: 10 + 10 * i);
 			GameObject obstacle = Host.Prefab(Make("ostacolo_" + i, tag: "raceControlTrigger", z: 1));
-			obstacle.AddComponent<Collider>().isTrigger = true;
+			obstacle.AddComponent<Collider>();
 			obstacle.AddComponent<raceRegularControl>().useRaceController = false;
 			game.myCreateObstaclePrefabList[i] = obstacle;
 		}
@@ -162,7 +162,7 @@ public static class Scenes
 			GameObject obstacles = game.obstacleLevelList[n] = Host.Prefab(Make("obstacles_" + n, active: false));
 			for (int k = 1; k <= ControlsOf(n); k++) {
 				GameObject control = Make("control_" + k, obstacles, "raceControlTrigger", z: 10 + 30 * k);
-				control.AddComponent<Collider>().isTrigger = true;
+				control.AddComponent<Collider>();
 				control.AddComponent<raceRegularControl>().idControlNumber = k;
 			}
 		}
@@ -223,7 +223,7 @@ public static class Scenes
 		colors.jokeyTexutureList = Textures("jokey", 3);
 		colors.hanoverianMeshRenderer = colors.arabianMeshRenderer = Mesh("HorseMesh", horse);
 		colors.hanoverianJOKEYMeshRenderer = colors.arabianJOKEYMeshRenderer = Mesh("JockeyMesh", horse);
-		Make("PlayerTrigger", horse, "PlayerTrigger").AddComponent<Collider>().isTrigger = true;
+		Make("PlayerTrigger", horse, "PlayerTrigger").AddComponent<Collider>();
 		return horse;
 	}
 }

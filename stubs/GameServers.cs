@@ -31,7 +31,7 @@ public class GameServers
 		Dictionary<string, string> query = uri.Query.TrimStart('?').Split('&', StringSplitOptions.RemoveEmptyEntries)
 			.Select(p => p.Split('=', 2)).ToDictionary(p => p[0], p => p.Length > 1 ? Uri.UnescapeDataString(p[1]) : string.Empty);
 		Func<string, string> f = k => Get(form, k);
-		List<Dictionary<string, string>> rows = Table(f("group") == "B" ? f("mytableb") : f("mytablea"));
+		Func<List<Dictionary<string, string>>> group = () => Table(f("group") == "B" ? f("mytableb") : f("mytablea"));
 		Dictionary<string, string> row;
 		switch (uri.Segments.Last()) {
 		case "get_best_score.php":
@@ -61,7 +61,7 @@ public class GameServers
 			// The latest messages first, each ending in a line break.
 			return string.Concat(Table(f("mytable")).AsEnumerable().Reverse().Take(int.Parse(f("limit"))).Select(r => r["message"] + "\r\n"));
 		case "update_result_elimination_race.php":
-			row = rows.FirstOrDefault(r => Get(r, "racecode") == f("racecode"));
+			row = group().FirstOrDefault(r => Get(r, "racecode") == f("racecode"));
 			if (row == null) return "0";
 			row["score_" + f("playerposition")] = f("score");
 			return "1";
@@ -72,8 +72,8 @@ public class GameServers
 				.Select(r => Get(r, "racecode") + ":" + Get(r, "score_1") + ":" + Get(r, "score_2")).ToList();
 			return races.Count + "\n" + string.Join("\n", races);
 		case "updateTorneoDATA_bookingTable.php":
-			row = rows.FirstOrDefault(r => Get(r, "unique_id") == f("unique_id"));
-			if (row == null) rows.Add(row = new Dictionary<string, string> { { "unique_id", f("unique_id") } });
+			row = group().FirstOrDefault(r => Get(r, "unique_id") == f("unique_id"));
+			if (row == null) group().Add(row = new Dictionary<string, string> { { "unique_id", f("unique_id") } });
 			row["score"] = f("score");
 			row["completed"] = f("completed");
 			return "1";

@@ -22,8 +22,8 @@ public abstract class GameTest : IDisposable
 
 	protected GameTest()
 	{
-		foreach (KeyValuePair<FieldInfo, object> f in launch) f.Key.SetValue(null, f.Value);
 		Host.Reset(folder);
+		foreach (KeyValuePair<FieldInfo, object> f in launch) f.Key.SetValue(null, f.Value);
 		Host.requestHandler = server.Answer;
 		Scenes.Register();
 	}

@@ -20,10 +20,7 @@ namespace UnityEngine
 	public class MeshRenderer : Renderer { }
 	public class SkinnedMeshRenderer : Renderer { }
 
-	public class Collider : Component
-	{
-		public bool isTrigger;
-	}
+	public class Collider : Component { }
 
 	public sealed class AnimationState
 	{

@@ -53,11 +53,10 @@ namespace UnityEngine
 		}
 
 		// Marks a laid-out object as an asset: out of the scene, only for Instantiate.
-		public static T Prefab<T>(T go) where T : Object
+		public static GameObject Prefab(GameObject go)
 		{
-			GameObject g = go as GameObject;
-			Engine.roots.Remove(g);
-			g.isAsset = true;
+			Engine.roots.Remove(go);
+			go.isAsset = true;
 			return go;
 		}
 

@@ -93,7 +93,7 @@ namespace UnityEngine
 		public T[] GetComponentsInChildren<T>() where T : Component { return gameObject.GetComponentsInChildren<T>(); }
 	}
 
-	public sealed class Transform : Component, IEnumerable
+	public sealed class Transform : Component
 	{
 		public Vector3 position;
 		public Quaternion rotation = Quaternion.identity;
@@ -110,7 +110,6 @@ namespace UnityEngine
 		}
 		public Vector3 forward { get { return rotation * Vector3.forward; } }
 		public void Rotate(float x, float y, float z) { rotation = rotation * Quaternion.Euler(x, y, z); }
-		public IEnumerator GetEnumerator() { return children.ToList().GetEnumerator(); }
 	}
 
 	public class Behaviour : Component

@@ -117,7 +117,6 @@ namespace UnityEngine
 	public static class Debug
 	{
 		public static void Log(object message) { Write(message); }
-		public static void LogWarning(object message) { Write(message); }
 		public static void LogError(object message) { Write("ERROR: " + message); }
 
 		static void Write(object message)

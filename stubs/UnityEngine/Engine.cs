@@ -212,13 +212,19 @@ namespace UnityEngine
 			if (pendingLevel != null) Load();
 		}
 
-		static void Load()
+		// The scene's objects destroyed, its coroutines and Invokes stopped, no load pending.
+		internal static void Unload()
 		{
-			string level = pendingLevel;
 			pendingLevel = null;
 			foreach (GameObject r in roots.ToArray()) Destroy(r);
 			coroutines.Clear();
 			invokes.Clear();
+		}
+
+		static void Load()
+		{
+			string level = pendingLevel;
+			Unload();
 			building = true;
 			try { scenes[level](); } finally { building = false; }
 			Application.loadedLevelName = level;

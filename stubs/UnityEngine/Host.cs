@@ -18,10 +18,7 @@ namespace UnityEngine
 		// A fresh engine: no scene, time zero, saved preferences from this folder.
 		public static void Reset(string folder)
 		{
-			foreach (GameObject r in Engine.roots.ToArray()) Engine.Destroy(r);
-			Engine.coroutines.Clear();
-			Engine.invokes.Clear();
-			Engine.pendingLevel = null;
+			Engine.Unload();
 			Time.time = 0;
 			Time.timeScale = 1;
 			Input.down.Clear();

@@ -103,6 +103,7 @@ public class BBmenuController : MonoBehaviour
     
 	// Use this for initialization
 	void Awake () {
+        Time.timeScale = 1;
         
         // Stored once on first launch and never overwritten afterwards.
         if (!PlayerPrefs.HasKey ("MY_UNIQUE_IDENTIFIER"))

@@ -134,6 +134,9 @@ public class RaceTests : GameTest
 		Assert.Equal("MainMenu", Application.loadedLevelName);
 		Do("click BUTTON_LEVEL_1_DESERT", "click 1", "wait 0.1", "key Escape", "wait 0.1");
 		Assert.Equal("MainMenu", Application.loadedLevelName);
+		Do("click BUTTON_LEVEL_1_DESERT", "click 2", "wait 6", "click ButtonSTART_RACE", "enter StartTrigger", "click ButtonPAUSE", "click ButtonMAIN_MENU", "wait 0.1");
+		Do("click BUTTON_LEVEL_1_DESERT", "click 3", "wait 10");
+		Assert.True(Shown("ButtonSTART_RACE"));
 	}
 
 	[Fact]

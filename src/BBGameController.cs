@@ -314,7 +314,7 @@ public class BBGameController : MonoBehaviour {
 			yield return StartCoroutine(saveWebDataRecorded());
 		}
 
-		if(!res){
+		if(!res || !isMaxScore){
 			ButtonSTART_RACE.SetActive(true);
 			GameObject lpw=GameObject.Find("LabelPLEASE_WAIT");
 			if(lpw)
@@ -430,9 +430,9 @@ public class BBGameController : MonoBehaviour {
 				
 			}
 			
-			if(is2DRACE){
+			if(is2DRACE && !isReplayingRace){
 				PlayerPrefs.SetInt("level_done_"+(BBStaticVariable.currentLevelNAME_Code)+"_"+BBStaticVariable.currentLevelCourse.ToString()+"_2d", 1);
-			}else{
+			}else if(!isReplayingRace){
 				PlayerPrefs.SetInt("level_done_"+(BBStaticVariable.currentLevelNAME_Code)+"_"+BBStaticVariable.currentLevelCourse.ToString(), 1);
 			}
 			
@@ -672,6 +672,7 @@ public class BBGameController : MonoBehaviour {
 			
 			if(!string.IsNullOrEmpty(www_getRaces_Done.error)){
 				Debug.Log("***** <<<<<<<<<<<check races done>>>>>>> ****** ERROR ****** : "+www_getRaces_Done.error);
+				yield break;
 				
 			}else{
 				Debug.Log("***** <<<<<<<<<<<check races done>>>  1 >>>> ****** SUCCESS ****** : "+ www_getRaces_Done.text );
@@ -733,6 +734,7 @@ public class BBGameController : MonoBehaviour {
 			
 			if(!string.IsNullOrEmpty(www_getRaces_Done2.error)){
 				Debug.Log("***** <<<<<<<<<<<check races done>>>>>>> ****** ERROR ****** : "+www_getRaces_Done2.error);
+				yield break;
 				
 			}else{
 				Debug.Log("***** <<<<<<<<<<<check races done>>>>>>> ****** SUCCESS ****** : "+ www_getRaces_Done2.text );

@@ -137,6 +137,7 @@ public class BBGetBlogMessage : MonoBehaviour {
 		if(isForTournamentBlogView==false)
 		{
 			LabelBlogMessages_5.text = string.Empty;
+			BBStaticVariable.isChating =false;
 			LabelBlogMessages_5_go.SetActive(false);
 		}
 		else
@@ -150,6 +151,7 @@ public class BBGetBlogMessage : MonoBehaviour {
         // Text shorter than two characters is not sent; the panel is only closed.
         if (val.Length <2)
         {
+            BBStaticVariable.isChating=false;
             LabelBlogMessages_5_go.SetActive(false);
         }
         else

@@ -13,9 +13,11 @@ public class BBGplayController : MonoBehaviour
 	
     void OnEnable ()
     {
-        // Found by name each time it is enabled; Find returns null for inactive objects, so these
-        // must be active at that moment.
-        GPlayLoginButton = GameObject.Find ("BUTTON_GPlayLogin");
+        // Found by name each time it is enabled, the login button and menu window only while not
+        // yet set; Find returns null for inactive objects, so these must be active at that moment.
+        if (!GPlayLoginButton) {
+            GPlayLoginButton = GameObject.Find ("BUTTON_GPlayLogin");
+        }
         if (!mainMenuWindow) {
             mainMenuWindow = GameObject.Find ("BaseMenuWindow");
         }

@@ -203,7 +203,7 @@ public class BBRecordingSystem : MonoBehaviour
 		_tag = _tag+"_JUM";
 		yield return new WaitForSeconds(1.0f);
 		UnityEngine.Debug.Log("UploadJumpStateArray : "+System.DateTime.Now);
-		string myURL = "http://www.replayserver.example/showjumping2d/ES2.php";
+		string myURL = "https://www.replayserver.example/showjumping2d/ES2.php";
 		myURL += "?webfilename="+_tag+".txt&webusername=YOUR_WEB_USERNAME&webpassword=YOUR_WEB_PASSWORD";
 
 		//This code will upload our array
@@ -213,6 +213,8 @@ public class BBRecordingSystem : MonoBehaviour
 		if (web.isError)
 		{
 			UnityEngine.Debug.LogError(web.errorCode + ":" + web.error);
+			this.CancelInvoke("checkForUploadBestPlayerData");
+            GameObject.FindGameObjectWithTag("GameController").SendMessage("showGoToMainMenuButton",SendMessageOptions.DontRequireReceiver);
 			
 		}
 		else
@@ -232,7 +234,7 @@ public class BBRecordingSystem : MonoBehaviour
 		_tag = _tag+"_ANI";
 		yield return new WaitForSeconds(1.0f);
 		UnityEngine.Debug.Log("UploadAniStateArray : "+System.DateTime.Now);
-		string myURL = "http://www.replayserver.example/showjumping2d/ES2.php";
+		string myURL = "https://www.replayserver.example/showjumping2d/ES2.php";
 		myURL += "?webfilename="+_tag+".txt&webusername=YOUR_WEB_USERNAME&webpassword=YOUR_WEB_PASSWORD";
 
 		//This code will upload our array
@@ -243,6 +245,8 @@ public class BBRecordingSystem : MonoBehaviour
 		if (web.isError)
 		{
 			UnityEngine.Debug.LogError(web.errorCode + ":" + web.error);
+			this.CancelInvoke("checkForUploadBestPlayerData");
+            GameObject.FindGameObjectWithTag("GameController").SendMessage("showGoToMainMenuButton",SendMessageOptions.DontRequireReceiver);
 			
 		}
 		else
@@ -262,7 +266,7 @@ public class BBRecordingSystem : MonoBehaviour
 		_tag = _tag+"_QUA";
 		yield return new WaitForSeconds(1.0f);
 		UnityEngine.Debug.Log("UploadQuaternionArray : "+System.DateTime.Now);
-		string myURL = "http://www.replayserver.example/showjumping2d/ES2.php";
+		string myURL = "https://www.replayserver.example/showjumping2d/ES2.php";
 		myURL += "?webfilename="+_tag+".txt&webusername=YOUR_WEB_USERNAME&webpassword=YOUR_WEB_PASSWORD";
 
 		//This code will upload our array
@@ -272,6 +276,8 @@ public class BBRecordingSystem : MonoBehaviour
 		if (web.isError)
 		{
 			UnityEngine.Debug.LogError(web.errorCode + ":" + web.error);
+			this.CancelInvoke("checkForUploadBestPlayerData");
+            GameObject.FindGameObjectWithTag("GameController").SendMessage("showGoToMainMenuButton",SendMessageOptions.DontRequireReceiver);
 			
 		}
 		else
@@ -292,7 +298,7 @@ public class BBRecordingSystem : MonoBehaviour
 		UnityEngine.Debug.Log("UploadVectorArray : "+System.DateTime.Now+"  : "+vector3_.Length);
 		
 		_tag = _tag+"_POS";
-		string myURL = "http://www.replayserver.example/showjumping2d/ES2.php";
+		string myURL = "https://www.replayserver.example/showjumping2d/ES2.php";
 		myURL += "?webfilename="+_tag+".txt&webusername=YOUR_WEB_USERNAME&webpassword=YOUR_WEB_PASSWORD";
 
 		//This code will upload our array
@@ -302,6 +308,8 @@ public class BBRecordingSystem : MonoBehaviour
 		if (web.isError)
 		{
 			UnityEngine.Debug.LogError(web.errorCode + ":" + web.error);
+			this.CancelInvoke("checkForUploadBestPlayerData");
+            GameObject.FindGameObjectWithTag("GameController").SendMessage("showGoToMainMenuButton",SendMessageOptions.DontRequireReceiver);
 			
 		}
 		else
@@ -339,7 +347,7 @@ public class BBRecordingSystem : MonoBehaviour
 	
 		UnityEngine.Debug.Log("DownloadArrayQuaternion START : "+System.DateTime.Now);
 		_tag = _tag+"_QUA";
-		string myURL = "http://www.replayserver.example/showjumping2d/ES2.php";
+		string myURL = "https://www.replayserver.example/showjumping2d/ES2.php";
 		myURL += "?webfilename="+_tag+".txt&webusername=YOUR_WEB_USERNAME&webpassword=YOUR_WEB_PASSWORD";
 		
 
@@ -379,7 +387,7 @@ public class BBRecordingSystem : MonoBehaviour
 		UnityEngine.Debug.Log("DownloadArrayVector START : "+System.DateTime.Now);
 		
 		_tag = _tag+"_POS";
-		string myURL = "http://www.replayserver.example/showjumping2d/ES2.php";
+		string myURL = "https://www.replayserver.example/showjumping2d/ES2.php";
 		myURL += "?webfilename="+_tag+".txt&webusername=YOUR_WEB_USERNAME&webpassword=YOUR_WEB_PASSWORD";
 		
 
@@ -421,7 +429,7 @@ public class BBRecordingSystem : MonoBehaviour
 		UnityEngine.Debug.Log("DownloadHorseStateVector START : "+System.DateTime.Now);
 		
 		_tag = _tag+"_ANI";
-		string myURL = "http://www.replayserver.example/showjumping2d/ES2.php";
+		string myURL = "https://www.replayserver.example/showjumping2d/ES2.php";
 		myURL += "?webfilename="+_tag+".txt&webusername=YOUR_WEB_USERNAME&webpassword=YOUR_WEB_PASSWORD";
 
 		//This code will download our array
@@ -461,7 +469,7 @@ public class BBRecordingSystem : MonoBehaviour
 		
 		
 		_tag = _tag+"_JUM";
-		string myURL = "http://www.replayserver.example/showjumping2d/ES2.php";
+		string myURL = "https://www.replayserver.example/showjumping2d/ES2.php";
 		myURL += "?webfilename="+_tag+".txt&webusername=YOUR_WEB_USERNAME&webpassword=YOUR_WEB_PASSWORD";
 
 		//This code will download our array

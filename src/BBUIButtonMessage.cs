@@ -43,6 +43,7 @@ void checkForTarget (){
     void Start() { mStarted = true; }
     
     void OnDisable() {
+        CancelInvoke("checkForTarget");
     }
 
     void OnEnable ()

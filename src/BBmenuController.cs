@@ -358,6 +358,10 @@ if(useNickName){
         int level = 0;
         int training;
         int doneBit;
+        // The buttons are shared between levels, so each choice starts from the plain colour.
+        foreach (GameObject go in _gos) {
+            go.GetComponent<UISprite> ().color = Color.white;
+        }
         
         switch (buttName) {
         
@@ -369,8 +373,6 @@ if(useNickName){
                     // branch appends "_2d" for "level_done_1_3_2d".
                     doneBit = PlayerPrefs.GetInt ("level_done_" + level.ToString () + "_" + training.ToString ());
                     if (doneBit == 1) {
-                        // Only turns buttons green and never resets them, so colour from an
-                        // earlier level choice can remain.
                         go.GetComponent<UISprite> ().color = Color.green;
                     }
                 }

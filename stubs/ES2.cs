@@ -1,6 +1,8 @@
 // Stand-in for Easy Save 2's web calls: ES2Web uploads and downloads arrays through WWW to the
 // ES2.php page (answered by the game-servers stand-in), and ES2.LoadArray reads a saved download
 // back. Arrays of Vector3, Quaternion, bool and enums, one value a line, in a format of its own.
+// The parameters after '?' in ES2Web's path are Easy Save's settings (file name, user, password,
+// tag): they go in the request's body, not in its address.
 using System;
 using System.Collections;
 using System.Globalization;
@@ -11,21 +13,28 @@ using UnityEngine;
 public class ES2Web
 {
 	readonly string url;
+	readonly WWWForm settings = new WWWForm();
 	public bool isError;
 	public string errorCode = string.Empty;
 	public string error = string.Empty;
 	public string text = string.Empty;
 
-	public ES2Web(string url) { this.url = url; }
+	public ES2Web(string path)
+	{
+		string[] parts = path.Split('?', 2);
+		url = parts[0];
+		if (parts.Length > 1)
+			foreach (string[] pair in parts[1].Split('&').Select(p => p.Split('=', 2)))
+				settings.AddField(pair[0], pair.Length > 1 ? pair[1] : string.Empty);
+	}
 
 	public IEnumerator Upload<T>(T[] data)
 	{
-		WWWForm form = new WWWForm();
-		form.AddField("data", ES2.Write(data));
-		return Send(new WWW(url, form));
+		settings.AddField("data", ES2.Write(data));
+		return Send(new WWW(url, settings));
 	}
 
-	public IEnumerator Download() { return Send(new WWW(url)); }
+	public IEnumerator Download() { return Send(new WWW(url, settings)); }
 
 	// The page answers "ES2 error NN message" when it fails, as a missing file ("05").
 	IEnumerator Send(WWW www)

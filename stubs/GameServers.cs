@@ -28,8 +28,6 @@ public class GameServers
 	public string Answer(string url, Dictionary<string, string> form)
 	{
 		Uri uri = new Uri(url);
-		Dictionary<string, string> query = uri.Query.TrimStart('?').Split('&', StringSplitOptions.RemoveEmptyEntries)
-			.Select(p => p.Split('=', 2)).ToDictionary(p => p[0], p => p.Length > 1 ? Uri.UnescapeDataString(p[1]) : string.Empty);
 		Func<string, string> f = k => Get(form, k);
 		Func<List<Dictionary<string, string>>> group = () => Table(f("group") == "B" ? f("mytableb") : f("mytablea"));
 		Dictionary<string, string> row;
@@ -51,7 +49,7 @@ public class GameServers
 		case "delete_by_nick.php":
 			return Table(f("tablename")).RemoveAll(r => r["nickname"] == f("nickname")).ToString();
 		case "ES2.php":
-			string name = Get(query, "webfilename");
+			string name = f("webfilename");
 			if (form.ContainsKey("data")) { files[name] = f("data"); return "OK"; }
 			return files.ContainsKey(name) ? files[name] : "ES2 error 05 file not found: " + name;
 		case "insert_message.php":

@@ -79,6 +79,10 @@ public class MenuTests : GameTest
 		Assert.False(BBStaticVariable.currentLevelCourseIS_2D);
 		Assert.Equal(Color.green, GameObject.Find("5").GetComponent<UISprite>().color);
 		Assert.Equal(Color.white, GameObject.Find("3").GetComponent<UISprite>().color);
+		// The scene's back button shows the base menu again; desert and village share the buttons.
+		GameObject.Find("MenuController").GetComponent<BBmenuController>().BaseMenuWindow.SetActive(true);
+		Do("click BUTTON_LEVEL_1_DESERT");
+		Assert.Equal(Color.white, GameObject.Find("5").GetComponent<UISprite>().color);
 	}
 
 	[Fact]
@@ -139,6 +143,9 @@ public class MenuTests : GameTest
 		Do("click BUTTON_GPlayClose");
 		Assert.False(Shown("GPlayWindow"));
 		Assert.True(Shown("BaseMenuWindow"));
+		Do("click BUTTON_GPlayService", "click BUTTON_GPlayClose", "click BUTTON_GPlayService");
+		Assert.False(Shown("BUTTON_GPlayLogin"));
+		Assert.False(Logged("ERROR"));
 	}
 
 	[Fact]

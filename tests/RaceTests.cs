@@ -24,6 +24,8 @@ public class RaceTests : GameTest
 	[Fact]
 	public void ValidRaceScoresPostsAndUploadsTheBestReplay()
 	{
+		List<string> addresses = new List<string>();
+		Host.requestHandler = (url, form) => { addresses.Add(url); return server.Answer(url, form); };
 		ToCourse("BUTTON_LEVEL_1_DESERT", 3);
 		Do("wait 6");
 		Assert.True(Shown("ButtonSTART_RACE"));
@@ -43,6 +45,18 @@ public class RaceTests : GameTest
 			Assert.True(server.files.ContainsKey(Uid + "_level_1_3_" + part + ".txt"));
 		Assert.True(Shown("ButtonGoToMenu"));
 		Assert.True(Shown("ButtonREPLAY_RACE"));
+		Assert.All(addresses.FindAll(a => a.Contains("ES2.php")), a => Assert.Equal("https://www.replayserver.example/showjumping2d/ES2.php", a));
+	}
+
+	[Fact]
+	public void FailedReplayUploadStillShowsTheMenuButton()
+	{
+		server.Table("level_1_3").Add(new Dictionary<string, string> { { "nickname", "Bob" }, { "unique_id", "bob-id" }, { "score", "99" } });
+		Host.requestHandler = (url, form) => url.Contains("ES2.php") ? null : server.Answer(url, form);
+		ToCourse("BUTTON_LEVEL_1_DESERT", 3);
+		Ride(3, 12);
+		Assert.Equal(2, server.Table("level_1_3").Count);
+		Assert.True(Shown("ButtonGoToMenu"));
 	}
 
 	[Fact]
@@ -161,6 +175,7 @@ public class RaceTests : GameTest
 		PlayerPrefs.SetString("MY_UNIQUE_IDENTIFIER", "bob-id");
 		ToCourse("BUTTON_LEVEL_1_DESERT", 3, "Bob");
 		Ride(3, 12);
+		PlayerPrefs.SetInt("level_done_1_3", 0);
 		PlayerPrefs.SetString("MY_UNIQUE_IDENTIFIER", "alice-id");
 		ToCourse("BUTTON_LEVEL_1_DESERT", 3);
 		Do("wait 8");
@@ -172,6 +187,7 @@ public class RaceTests : GameTest
 		Assert.Equal(GameObject.Find("control_3").transform.position, GameObject.FindGameObjectWithTag("Player").transform.position);
 		Do("enter FinishTrigger");
 		Assert.Equal("World Best\nBob : " + server.Table("level_1_3")[0]["score"], Text("LabelWorldBest"));
+		Assert.Equal(0, PlayerPrefs.GetInt("level_done_1_3"));
 	}
 
 	[Fact]

@@ -448,7 +448,7 @@ public class BBGameController : MonoBehaviour {
 		CancelInvoke("secondsCounterControl");		
 		
 		GameObject.FindGameObjectWithTag("Player").GetComponent<BBNewHorseController>().canMove=false;
-		GameObject.FindGameObjectWithTag("Player").GetComponent<BBNewHorseController>().setHorseState(3,false);
+		GameObject.FindGameObjectWithTag("Player").GetComponent<BBNewHorseController>().setHorseState((int)BBRecordingSystem.HorseState.idle,false);
 
 
 		GameObject _mobileCommand=GameObject.Find("MobileCommand");

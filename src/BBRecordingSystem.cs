@@ -82,7 +82,7 @@ public class BBRecordingSystem : MonoBehaviour
 		if(recorData && frameCounterRecord <arrayDimension){
 			_tempPlayerPOS[frameCounterRecord]=playerToRecord.position;
 			_tempPlayerQUA[frameCounterRecord]=playerToRecord.rotation;
-			_tempHorseState[frameCounterRecord]=(HorseState)_BBNewHorseController.horseState;
+			_tempHorseState[frameCounterRecord]=_BBNewHorseController.horseState;
 			_tempIsJumping[frameCounterRecord]=_BBNewHorseController.isJumping;
 			frameCounterRecord++;
 		}

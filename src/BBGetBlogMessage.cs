@@ -26,7 +26,7 @@ public class BBGetBlogMessage : MonoBehaviour {
         if (isForTournamentBlogView == false)
         {
             // Looked up by object name at start, replacing any sprite assigned in the Inspector.
-            SpriteSingleMessageView = (GameObject.Find("SpriteSingleMessageView")).GetComponent<UISprite>();
+            SpriteSingleMessageView = GameObject.Find("SpriteSingleMessageView").GetComponent<UISprite>();
             // The first check runs 15 seconds after start and then every 15 seconds; the call
             // below fetches at once so the label is filled before the first check.
             InvokeRepeating("checkForNewMessage", 15, 15);

@@ -52,8 +52,7 @@ public class BBGplayController : MonoBehaviour
     }
 	
 	public void showShareDialog(){
-		 bool isSigned=PlayGameServices.isSignedIn();
-		if(isSigned){ 
+		if(PlayGameServices.isSignedIn()){ 
 			String _message="Hello let's play Show Jumping!";
 			
         	String _img = "http://www.showjumping.example";
@@ -106,8 +105,7 @@ public class BBGplayController : MonoBehaviour
 			
 			break;
 			case "BUTTON_GPlayServiceSHARE":
-			bool isSigned=PlayGameServices.isSignedIn();
-		if(isSigned){ 
+		if(PlayGameServices.isSignedIn()){ 
 			String  _message = "Hello let's play Show Jumping Two!";
         
         String _img = "http://www.showjumping.example";

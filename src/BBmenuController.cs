@@ -36,8 +36,7 @@ public class BBmenuController : MonoBehaviour
     
     public void setUseGyroscopeValue (GameObject _val)
     { 
-        bool ss = _val.GetComponent<UIToggle> ().value;
-        BBStaticVariable.useGyroscope = ss;
+        BBStaticVariable.useGyroscope = _val.GetComponent<UIToggle> ().value;
         Debug.Log ("*** setUseGyroscopeValue *** useGyroscope : " + PlayerPrefs.HasKey ("useGyroscope") + " - " + PlayerPrefs.GetInt ("useGyroscope") + " - " + BBStaticVariable.useGyroscope);
     }
     
@@ -224,8 +223,7 @@ if(useNickName){
         // happens.
         if (!BBStaticVariable.isRankingButtonCommand) {
 			// Safe to parse here only because the case labels limit the name to "1" to "12".
-			int training = int.Parse (_go.name);
-			BBStaticVariable.currentLevelCourse = training;
+			BBStaticVariable.currentLevelCourse = int.Parse (_go.name);
 
 			// Loads using the levelToLoad, level code and 2D flag set when the level button was
 			// pressed earlier.
@@ -356,7 +354,7 @@ if(useNickName){
         // throws.
         GameObject[] _gos = GameObject.FindGameObjectsWithTag ("scrollButtons");
         int level = 0;
-        int training;
+        int course;
         int doneBit;
         // The buttons are shared between levels, so each choice starts from the plain colour.
         foreach (GameObject go in _gos) {
@@ -368,10 +366,10 @@ if(useNickName){
                     case "BUTTON_LEVEL_1_DESERT":
                 level = 1;
                 foreach (GameObject go in _gos) {
-                      training = (int.Parse (go.name));
+                      course = int.Parse (go.name);
                     // Completion key format: level 1 course 3 reads "level_done_1_3"; the 2D
                     // branch appends "_2d" for "level_done_1_3_2d".
-                    doneBit = PlayerPrefs.GetInt ("level_done_" + level.ToString () + "_" + training.ToString ());
+                    doneBit = PlayerPrefs.GetInt ("level_done_" + level.ToString () + "_" + course.ToString ());
                     if (doneBit == 1) {
                         go.GetComponent<UISprite> ().color = Color.green;
                     }
@@ -380,8 +378,8 @@ if(useNickName){
 			case "BUTTON_LEVEL_1_VILLAGE":
                 level = 2;
                 foreach (GameObject go in _gos) {
-                      training = (int.Parse (go.name));
-                    doneBit = PlayerPrefs.GetInt ("level_done_" + level.ToString () + "_" + training.ToString ());
+                      course = int.Parse (go.name);
+                    doneBit = PlayerPrefs.GetInt ("level_done_" + level.ToString () + "_" + course.ToString ());
                     if (doneBit == 1) {
                         go.GetComponent<UISprite> ().color = Color.green;
                     }
@@ -390,8 +388,8 @@ if(useNickName){
 			case "BUTTON_LEVEL_1_DESERT_2D":
                 level = 1;
                 foreach (GameObject go in _gos) {
-                      training = (int.Parse (go.name));
-                    doneBit = PlayerPrefs.GetInt ("level_done_" + level.ToString () + "_" + training.ToString () + "_2d");
+                      course = int.Parse (go.name);
+                    doneBit = PlayerPrefs.GetInt ("level_done_" + level.ToString () + "_" + course.ToString () + "_2d");
                     if (doneBit == 1) {
                         go.GetComponent<UISprite> ().color = Color.green;
                     }
